@@ -1644,7 +1644,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
         internal static Runnable GetRunnable(this RteEvent dsddRteEvent)
         {
             ushort ddkError = 0;
-            Runnable sod_RTE_EVENT = dsddRteEvent.GetRunnableRefTarget(out ddkError);
+            Runnable sod_RTE_EVENT = dsddRteEvent.GetRunnableRefTarget(ref ddkError);
             if (ddkError == ResultValues.DDK_NO_ERROR)
             {
                 return sod_RTE_EVENT;
@@ -2423,7 +2423,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
         internal static double? GetInvalidValue(this Typedef dsddTypedef)
         {
             double value = 0;
-            if (dsddTypedef.GetInvalidValue(out value) == ResultValues.DDK_NO_ERROR)
+            if (dsddTypedef.GetInvalidValue(ref value) == ResultValues.DDK_NO_ERROR)
             {
                 return value;
             }

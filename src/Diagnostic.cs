@@ -141,6 +141,16 @@ namespace torneTec.TargetLink.RteCodeGenerator
       }
     }
 
+    /// <summary>
+    /// Event levels passed as the first argument of the Trace overloads.
+    /// </summary>
+    internal static class EventLevels
+    {
+      internal const int Debug = 0;
+      internal const int Info = 1;
+      internal const int Error = 2;
+    }
+
     private static int _indentLevel;
 
     internal void Trace(int indentLevel, string text)

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Collections.Generic;
 using torneTec.TargetLink.DDAPI;
 using torneTec.SystemDesk.Components.TLView.Exceptions;
+using torneTec.TargetLink.RteCodeGenerator.Common;
 using torneTec.TargetLink.RteCodeGenerator.Messages;
 using MessageServer = torneTec.TargetLink.RteCodeGenerator.Messages.MessageServer;
 using torneTec.Common.DSSecureInit;
@@ -27,6 +28,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
     public static void Main(string[] args)
     {
       Environment.ExitCode = 0;
+      System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
       // Sets TL_ROOT to the install root by cutting the "RteCodeGenerator\Bin\" segment out of the
       // base directory, e.g. "C:\Tool\RteCodeGenerator\Bin\" becomes "C:\Tool\". The match is
       // case-sensitive, and a path without that exact segment is used unchanged.
@@ -713,22 +715,6 @@ namespace torneTec.TargetLink.RteCodeGenerator
     }
 
     #endregion
-  }
-
-
-  /// <summary>
-  /// Defines the visibility in the properties of the data dictionary.
-  /// </summary>
-  internal enum PropertyItemVisibilityEnum
-  {
-    /// <summary>
-    /// Show in GUI and in data dictionary.
-    /// </summary>
-    Public,
-    /// <summary>
-    /// Show only in debug mode in the data dictionary.
-    /// </summary>
-    Private
   }
 
   /// <summary>

@@ -1,19 +1,11 @@
 using System.Collections.Generic;
 using System.Globalization;
-using torneTec.DsDdDotNet;
 using torneTec.TargetLink.DDAPI;
 using System.Diagnostics;
 using System;
 
 namespace torneTec.TargetLink.RteCodeGenerator.Messages
 {
-    enum Severity
-    {
-        Error,
-        Warning,
-        Information
-    }
-
     abstract class BaseMessage
     {
         private List<string> paramList = new List<string>();

@@ -99,8 +99,8 @@ namespace torneTec.TargetLink.RteCodeGenerator.Messages
       rteFile.FilePath = filePath;
       // Any name that does not end in ".h" is recorded as a source file. The check is
       // case-sensitive.
-      rteFile.kind = fileName.EndsWith(".h") ? RteFileTypeEnum.RteHeader : RteFileTypeEnum.RteSource;
-      rteFile.additionalFile = isAdditionalFile ? AdditionalFileEnum.True : AdditionalFileEnum.False;
+      rteFile.kind = fileName.EndsWith(".h") ? RteFileTypeEnum.HeaderFile : RteFileTypeEnum.SourceFile;
+      rteFile.additionalFile = isAdditionalFile ? AdditionalFileEnum.@true : AdditionalFileEnum.@false;
 
       rteFileQueue.Enqueue(rteFile);
     }

@@ -82,7 +82,7 @@ namespace torneTec.TargetLink.RteCodeGenerator.Transformation
       DDServer.GetServer().SynchronizeDefaultValues();
       this.RteViewRoot = new RteViewRoot();
       this.RteViewRoot.Ecu = new RteEcu(this.Options.RteEcuName);
-      this.RteViewRoot.CalibrationSupport = this.Options.RteCalibrationSupport;
+      this.RteViewRoot.CalibrationSupport = (torneTec.SystemDesk.Components.RteView.RteViewEntities.RteCalibrationSupportEnum)this.Options.RteCalibrationSupport;
       this.RteViewRoot.MeasurementSupportEnabled = this.Options.RteMeasurementSupport;
 
       this.RteViewRoot.SystemName = this.Options.RteSystemName;

@@ -5,7 +5,6 @@ namespace torneTec.TargetLink.RteCodeGenerator.Transformation
     using System.Collections.Generic;
 
     using torneTec.SystemDesk.Components.RteView.RteViewEntities;
-    using torneTec.TargetLink.CodeGeneration.RichTextComments.Representation;
     using torneTec.TargetLink.DDAPI;
 
     #endregion

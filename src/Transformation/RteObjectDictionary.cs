@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using torneTec.SystemDesk.Components.RteView.RteViewEntities;
 using torneTec.TargetLink.DDAPI;
-using torneTec.DsDdDotNet;
 using torneTec.TargetLink.RteCodeGenerator.Messages;
 
 namespace torneTec.TargetLink.RteCodeGenerator.Transformation
@@ -31,6 +30,16 @@ namespace torneTec.TargetLink.RteCodeGenerator.Transformation
                 rteObjectDictionary.Add(packagePath, rteNamedObject);
                 return true;
             }
+        }
+
+        /// <summary>
+        /// Returns the object stored under the package path, or null when none is stored.
+        /// </summary>
+        internal RteNamedObject GetRteObject(string packagePath)
+        {
+            RteNamedObject rteNamedObject;
+            rteObjectDictionary.TryGetValue(packagePath, out rteNamedObject);
+            return rteNamedObject;
         }
 
         /// <summary>
