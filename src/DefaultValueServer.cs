@@ -31,18 +31,11 @@ namespace torneTec.TargetLink.RteCodeGenerator
     /// shold be filled with a value from DD.
     /// 
     /// </summary>
-    private class DDPropertyNameForDefaultValueAttribute : Attribute
+    private class DDPropertyNameForDefaultValueAttribute : Common.PropertyItemAttribute
     {
-      private string propertyName;
-
-      internal string PropertyName
-      {
-        get { return this.propertyName; }
-      }
-
       internal DDPropertyNameForDefaultValueAttribute(string propertyName)
+        : base(propertyName, Common.PropertyItemVisibilityEnum.Private)
       {
-        this.propertyName = propertyName;
       }
     }
 
@@ -54,7 +47,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
     /// 
     /// </summary>
     [DDPropertyNameForDefaultValue("StandardDdPathForStructuredTypedefs")]
-    private string standardDdPathForStructuredTypedefs = "/Pool/Typedefs/IMPLICIT_STRUCT";
+    private string standardDdPathForStructuredTypedefs { get; set; } = "/Pool/Typedefs/IMPLICIT_STRUCT";
 
     internal string StandardDdPathForStructuredTypedefs
     {
@@ -62,7 +55,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
     }
 
     [DDPropertyNameForDefaultValue("VariableClassForExplicitIRV")]
-    private string explicitIrvVariableClass = "/Pool/VariableClasses/AUTOSAR/EXPLICIT_IRV";
+    private string explicitIrvVariableClass { get; set; } = "/Pool/VariableClasses/AUTOSAR/EXPLICIT_IRV";
 
     internal string ExplicitIrvVariableClass
     {
@@ -70,7 +63,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
     }
 
     [DDPropertyNameForDefaultValue("VariableClassForImplicitIRV")]
-    private string implicitIrvVariableClass = "/Pool/VariableClasses/AUTOSAR/IMPLICIT_IRV";
+    private string implicitIrvVariableClass { get; set; } = "/Pool/VariableClasses/AUTOSAR/IMPLICIT_IRV";
 
     internal string ImplicitIrvVariableClass
     {
@@ -78,7 +71,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
     }
 
     [DDPropertyNameForDefaultValue("VariableClassForDispExplicitIRV")]
-    private string explicitDispIrvVariableClass = "/Pool/VariableClasses/AUTOSAR/DISP_EXPLICIT_IRV";
+    private string explicitDispIrvVariableClass { get; set; } = "/Pool/VariableClasses/AUTOSAR/DISP_EXPLICIT_IRV";
 
     internal string ExplicitDispIrvVariableClass
     {
@@ -86,7 +79,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
     }
 
     [DDPropertyNameForDefaultValue("VariableClassForDispImplicitIRV")]
-    private string implicitDispIrvVariableClass = "/Pool/VariableClasses/AUTOSAR/DISP_IMPLICIT_IRV";
+    private string implicitDispIrvVariableClass { get; set; } = "/Pool/VariableClasses/AUTOSAR/DISP_IMPLICIT_IRV";
 
     internal string ImplicitDispIrvVariableClass
     {
@@ -94,7 +87,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
     }
 
     [DDPropertyNameForDefaultValue("VariableClassForPerInstanceMemory")]
-    private string pimVariableClass = "/Pool/VariableClasses/AUTOSAR/PER_INSTANCE_MEMORY";
+    private string pimVariableClass { get; set; } = "/Pool/VariableClasses/AUTOSAR/PER_INSTANCE_MEMORY";
 
     internal string PimVariableClass
     {
@@ -102,7 +95,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
     }
 
     [DDPropertyNameForDefaultValue("VariableClassForPrimitiveSharedCal")]
-    private string sharedCalPrmVariableClass = "/Pool/VariableClasses/AUTOSAR/SHARED_CALPRM";
+    private string sharedCalPrmVariableClass { get; set; } = "/Pool/VariableClasses/AUTOSAR/SHARED_CALPRM";
 
     /// <summary>The variable class for the <b>primitive</b> calibration parameter.
     /// 
@@ -113,7 +106,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
     }
 
     [DDPropertyNameForDefaultValue("VariableClassForCompositeSharedCal")]
-    private string sharedCalPrmComponentVariableClass = "/Pool/VariableClasses/AUTOSAR/SHARED_CALPRM_COMPOSITE_TYPE";
+    private string sharedCalPrmComponentVariableClass { get; set; } = "/Pool/VariableClasses/AUTOSAR/SHARED_CALPRM_COMPOSITE_TYPE";
 
     /// <summary>The variable class for the <b>composite</b> calibration parameter.
     /// 
@@ -124,16 +117,16 @@ namespace torneTec.TargetLink.RteCodeGenerator
     }
 
     [DDPropertyNameForDefaultValue("DumpTraceFile")]
-    private bool dumpTraceFile = false;
+    private bool dumpTraceFile { get; set; } = false;
 
     [DDPropertyNameForDefaultValue("TraceFilePath")]
-    private string traceFilePath = @".\Contoso_RteCodeGenTrace.log";
+    private string traceFilePath { get; set; } = @".\Contoso_RteCodeGenTrace.log";
 
     [DDPropertyNameForDefaultValue("OmitDDMessages")]
-    private string omitDDMessages = string.Empty;
+    private string omitDDMessages { get; set; } = string.Empty;
 
     [DDPropertyNameForDefaultValue("FallbackDefaultFileName")]
-    private string fallbackDefaultFileName = "DefaultFile.arxml";
+    private string fallbackDefaultFileName { get; set; } = "DefaultFile.arxml";
 
     /// <summary>The property <i>TraceFile</i> is true than a trace log should be written and false than no
     /// trace log is generated.
