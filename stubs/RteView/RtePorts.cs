@@ -68,6 +68,8 @@ namespace torneTec.SystemDesk.Components.RteView.RteViewEntities
     public class RteProvideClientServerPort : RtePort<RteOperation>
     {
         public RteProvideClientServerPort(string name, string interfaceName) : base(name) { }
+        /// <summary>The runnable that the port was added to, which serves the calls.</summary>
+        internal RteRunnable Runnable { get; set; }
         public bool EnableTakeAddress { get; set; }
         public bool IndirectApi { get; set; }
         public void AddPortDefinedArgument(RtePortDefinedArgument argument) { }

@@ -88,7 +88,7 @@ namespace torneTec.SystemDesk.Components.RteView.RteViewEntities
         public List<RteProvideClientServerPort> ProvideClientServerPorts { get; } = new List<RteProvideClientServerPort>();
         /// <summary>All ports added to the runnable, of every kind, in the order added.</summary>
         public List<RtePort> Ports { get; } = new List<RtePort>();
-        public void AddProvideClientServerPort(RteProvideClientServerPort port) { ProvideClientServerPorts.Add(port); Ports.Add(port); }
+        public void AddProvideClientServerPort(RteProvideClientServerPort port) { ProvideClientServerPorts.Add(port); Ports.Add(port); port.Runnable = this; }
         public void AddRequireClientServerPort(RteRequireClientServerPort port) => Ports.Add(port);
         public void AddProvideSenderReceiverPort(RteProvideSenderReceiverPort port) => Ports.Add(port);
         public void AddRequireSenderReceiverPort(RteRequireSenderReceiverPort port) => Ports.Add(port);

@@ -178,6 +178,8 @@ namespace torneTec.SystemDesk.Components.TLView.Internal.TlViewToCCode
                 foreach (RtePort port in PortsOf(swc))
                 {
                     string connection = port.Connector == null ? "not connected" : "signal " + Comment(port.Connector.SignalSymbolName);
+                    RteRunnable server = port is RteRequireClientServerPort ? port.Connector?.Inputs.FirstOrDefault()?.Runnable : null;
+                    connection += server == null ? string.Empty : ", served by " + Comment(server.Name);
                     text.AppendLine("/* " + port.GetType().Name + " " + Comment(port.Name) + ": element " + Comment(port.ElementObject?.Name) + ", " + connection + " */");
                 }
             }
