@@ -590,14 +590,18 @@ namespace torneTec.TargetLink.RteCodeGenerator.Transformation
         /// </summary>
         internal RteView.RteScaling DemandRteScaling(DDAPI.Scaling dsddScaling, int indentLevel)
         {
-            List<string> conversionStrings = new List<string>();
-            bool isSymbolic = null != dsddScaling && dsddScaling.GetConversionStrings(ref conversionStrings) == 0 && conversionStrings.Count > 0;
-            return Demand<RteView.RteScaling>(dsddScaling, () => isSymbolic ? new RteView.RteSymbolicScaling(dsddScaling.Name) : new RteView.RteScaling(dsddScaling.Name), rteScaling =>
+            return Demand<RteView.RteScaling>(dsddScaling, () =>
+            {
+                List<string> conversionStrings = new List<string>();
+                bool isSymbolic = dsddScaling.GetConversionStrings(ref conversionStrings) == 0 && conversionStrings.Count > 0;
+                return isSymbolic ? new RteView.RteSymbolicScaling(dsddScaling.Name) : new RteView.RteScaling(dsddScaling.Name);
+            }, rteScaling =>
             {
                 this.RteViewBuilder.TranslateRteScaling(dsddScaling, rteScaling, indentLevel);
-                if (isSymbolic)
+                RteView.RteSymbolicScaling rteSymbolicScaling = rteScaling as RteView.RteSymbolicScaling;
+                if (null != rteSymbolicScaling)
                 {
-                    this.RteViewBuilder.TranslateRteSymbolicScaling(dsddScaling, (RteView.RteSymbolicScaling)rteScaling);
+                    this.RteViewBuilder.TranslateRteSymbolicScaling(dsddScaling, rteSymbolicScaling);
                 }
                 return true;
             });
