@@ -111,7 +111,8 @@ namespace torneTec.TargetLink.RteCodeGenerator.Tests
         options.SetAttributeValue("Trace", "true");
       });
 
-      string rteSource = new ProgramRun(dataDictionary).Text("Rte.c");
+      var run = new ProgramRun(dataDictionary);
+      string rteSource = run.Text("Rte.c");
 
       Assert.Contains(" * ECU: MyEcu\n", rteSource);
       Assert.Contains(" * RteGenerationMode=COMPATIBILITY_MODE\n", rteSource); // enum names in any case
@@ -122,6 +123,7 @@ namespace torneTec.TargetLink.RteCodeGenerator.Tests
       Assert.Contains(" * RteVfbTrace=0\n", rteSource); // "-1" is no uint: the default stays
       Assert.Contains(" * RteSimulationLogging=NONE\n", rteSource); // no such name: the default stays
       Assert.StartsWith("Starting ", File.ReadLines(traceFile).First().Split(" - ").Last());
+      Assert.Contains(File.ReadLines(traceFile), line => line.EndsWith(" - Generated " + Path.Combine(run.OutputFolder, "Rte.c")));
     }
 
     [Fact]

@@ -1,6 +1,6 @@
 // Stand-in for torneTec.SystemDesk.Components.TLView.Internal.TlViewToCCode, the C code generator of the RTE view. It does
 // not generate a real RTE: it writes what it was given as small C files (Rte.c, Rte_Type.h, one Rte_<SwcTypeName>.h per
-// component type) and reports unconnected ports through the message callback.
+// component type), traces the path of each file it writes and reports unconnected ports through the message callback.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -34,7 +34,8 @@ namespace torneTec.SystemDesk.Components.TLView.Internal.TlViewToCCode
         /// Writes Rte.c, Rte_Type.h and one Rte_&lt;SwcTypeName&gt;.h per component type of the ECU into targetDirectory and
         /// returns true with the written paths. Each port of a component that no connector holds is submitted as message 1340:
         /// a warning when options["RteTreatUnconnectedPortsAsWarning"] is "True", otherwise an error, and then no file is
-        /// written and false is returned. Throws TlViewException when a name it writes as a C identifier is not one.
+        /// written and false is returned. Each written file's path is traced through System.Diagnostics.Trace. Throws TlViewException
+        /// when a name it writes as a C identifier is not one.
         /// </summary>
         public static bool RteViewToCCode(RteViewRoot rteViewRoot, Dictionary<string, string> options, string targetDirectory, Func<BaseMessage, IMessage> submitMessage, Func<string, object, string> encodeLinkInfo, out string[] generatedFileNames)
         {
@@ -77,6 +78,7 @@ namespace torneTec.SystemDesk.Components.TLView.Internal.TlViewToCCode
             for (int i = 0; i < files.Count; i++)
             {
                 File.WriteAllText(generatedFileNames[i], files[i].Text);
+                System.Diagnostics.Trace.WriteLine("Generated " + generatedFileNames[i]);
             }
             return true;
         }
