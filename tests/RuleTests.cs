@@ -1,6 +1,8 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Xml.Linq;
+using torneTec.SystemDesk.Components.RteView.RteViewEntities;
 using torneTec.TargetLink.DDAPI;
 using torneTec.TargetLink.RteCodeGenerator.Messages;
 using torneTec.TargetLink.RteCodeGenerator.Transformation;
@@ -97,6 +99,47 @@ namespace torneTec.TargetLink.RteCodeGenerator.Tests
 
       Assert.Single(display.Split('\n'), line => line.Contains(" SpeedIn:"));
       Assert.Single(display.Split('\n'), line => line.Contains(" Params:"));
+    }
+
+    [Fact]
+    public void EachFrameVariableOfACalibrationElementGivesItsOwnParameter()
+    {
+      string dataDictionary = ProgramRun.ExampleWith(root =>
+      {
+        root.Object("Pool/Variables/Rte").Add(XElement.Parse("<Variable name='Rte_Dashboard_Gain' Type='/Subsystems/Controller/rte_type/Typedefs/Float32' Value='2.5'/>"));
+        root.Object("Subsystems/Controller/Autosar/SoftwareComponents").Add(XElement.Parse(
+          @"<SoftwareComponent name='Dashboard'>
+              <RequireCalPrmPort name='Params' CalPrmInterfaceRef='/Pool/Autosar/Interfaces/DisplayParams'/>
+              <DDObject name='Runnables'><Runnable name='Show' Kind='TASK'><DDObject name='CalPrmAccessPoints'>
+                <CalPrmAccessPoint name='ReadGain' RequireCalPrmPortRef='/Subsystems/Controller/Autosar/SoftwareComponents/Dashboard/Params'
+                  CalPrmElementRef='/Pool/Autosar/Interfaces/DisplayParams/CalPrmElements/Gain' RteFrameVariableRef='/Pool/Variables/Rte/Rte_Dashboard_Gain'/>
+              </DDObject></Runnable></DDObject>
+            </SoftwareComponent>"));
+      });
+      Options.Boot();
+      DefaultValueServer.Boot();
+      DDServer.Boot();
+      MessageServer.Boot();
+      try
+      {
+        Options.GetOptions().ArgumentDataDictionaryFilePath = dataDictionary;
+        Options.GetOptions().ArgumentSubsystems = new[] { "Controller" };
+        var controller = new Controller();
+
+        Assert.True(controller.Prepare() && controller.TranslateDDIntoRteView());
+
+        var rteViewRoot = (RteViewRoot)typeof(Controller).GetProperty("RteViewRoot", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(controller);
+        Assert.Equal(new[] { "Display:Rte_Display_Gain", "Dashboard:Rte_Dashboard_Gain" },
+          rteViewRoot.Ecu.SoftwareComponents.SelectMany(swc => swc.Ports.OfType<RteRequireCalprmPort>().Select(port => swc.Name + ":" + port.Element.RomSymbol)));
+      }
+      finally
+      {
+        DDServer.GetServer().Close();
+        DDServer.Shutdown();
+        MessageServer.Shutdown();
+        DefaultValueServer.Shutdown();
+        Options.Shutdown();
+      }
     }
 
     [Fact]

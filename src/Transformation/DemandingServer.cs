@@ -10,7 +10,8 @@ namespace torneTec.TargetLink.RteCodeGenerator.Transformation
     /// The hub of the translation that creates each RTE view entity once. An entity that stands for
     /// a DD object is looked up by the object's package path; when absent, it is created with the
     /// object's name, stored, and filled by the matching RteViewBuilder.Translate… method. A port
-    /// stands for a DD port together with the element it carries, and each access or point that
+    /// stands for a DD port together with the element it carries, a calibration parameter for its
+    /// element together with its frame variable, and each access or point that
     /// demands a port gets its connector from the one RteConnectorFactory of the translation.
     /// </summary>
     internal class DemandingServer
@@ -521,9 +522,18 @@ namespace torneTec.TargetLink.RteCodeGenerator.Transformation
             return rteRequireCalprmPort;
         }
 
+        /// <summary>
+        /// A calibration parameter stands for its element together with its frame variable, whose
+        /// name is the parameter's ROM symbol; a missing element or frame variable gives null.
+        /// </summary>
         internal RteView.RteCalParameter DemandRteCalParameter(DDAPI.CalPrmElement dsddCalPrmElement, DDAPI.Variable dsddVariableRteFrame)
         {
-            return Demand(dsddCalPrmElement, () => new RteView.RteCalParameter(dsddCalPrmElement.Name), rteCalParameter => this.RteViewBuilder.TranslateRteCalPrmElement(dsddCalPrmElement, dsddVariableRteFrame, rteCalParameter));
+            if (null == dsddCalPrmElement || null == dsddVariableRteFrame)
+            {
+                return null;
+            }
+            return Demand(RteObjectDictionary.GetPackagePath(dsddCalPrmElement) + "#" + RteObjectDictionary.GetPackagePath(dsddVariableRteFrame), () => Keep(new RteView.RteCalParameter(dsddCalPrmElement.Name), dsddCalPrmElement),
+                rteCalParameter => this.RteViewBuilder.TranslateRteCalPrmElement(dsddCalPrmElement, dsddVariableRteFrame, rteCalParameter));
         }
 
         internal RteView.RteCalParameter DemandRteSharedCalParameter(DDAPI.Variable dsddVariableRteFrame)
