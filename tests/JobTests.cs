@@ -2,7 +2,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
-using torneTec.TargetLink.RteCodeGenerator.Transformation;
 using Xunit;
 
 namespace torneTec.TargetLink.RteCodeGenerator.Tests
@@ -131,26 +130,14 @@ namespace torneTec.TargetLink.RteCodeGenerator.Tests
     {
       string dataDictionary = ProgramRun.ExampleWith(root => root.Object("Pool/Autosar/Config").Add(
         new XElement("DDObject", new XAttribute("name", "RteCodeGenerationDefaultValues"), new XAttribute("StandardDdPathForStructuredTypedefs", "/Pool/Typedefs/MY_STRUCT"), new XAttribute("DumpTraceFile", "true"))));
-      Options.Boot();
-      DefaultValueServer.Boot();
-      DDServer.Boot();
-      try
+      ProgramRun.WithController(dataDictionary, controller =>
       {
-        Options.GetOptions().ArgumentDataDictionaryFilePath = dataDictionary;
-
-        Assert.True(new Controller().Prepare());
+        Assert.True(controller.Prepare());
 
         Assert.Equal("/Pool/Typedefs/MY_STRUCT", DefaultValueServer.GetServer().StandardDdPathForStructuredTypedefs);
         Assert.True(DefaultValueServer.GetServer().DumpTraceFile);
         Assert.Equal("/Pool/VariableClasses/AUTOSAR/EXPLICIT_IRV", DefaultValueServer.GetServer().ExplicitIrvVariableClass);
-      }
-      finally
-      {
-        DDServer.GetServer().Close();
-        DDServer.Shutdown();
-        DefaultValueServer.Shutdown();
-        Options.Shutdown();
-      }
+      });
     }
 
     [Fact]

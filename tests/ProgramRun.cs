@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using torneTec.TargetLink.RteCodeGenerator.Messages;
+using torneTec.TargetLink.RteCodeGenerator.Transformation;
 using Xunit;
 
 // The program keeps its servers in static singletons, so the tests run one after the other.
@@ -46,6 +48,32 @@ namespace torneTec.TargetLink.RteCodeGenerator.Tests
       string folder = Path.Combine(Path.GetTempPath(), "RteCodeGeneratorTests", Guid.NewGuid().ToString("N"));
       Directory.CreateDirectory(folder);
       return folder;
+    }
+
+    /// <summary>
+    /// Boots the servers as Program.Main does, hands a controller for the DD and the subsystem
+    /// Controller to the test, and shuts the servers down again.
+    /// </summary>
+    internal static void WithController(string dataDictionaryFilePath, Action<Controller> use)
+    {
+      Options.Boot();
+      DefaultValueServer.Boot();
+      DDServer.Boot();
+      MessageServer.Boot();
+      try
+      {
+        Options.GetOptions().ArgumentDataDictionaryFilePath = dataDictionaryFilePath;
+        Options.GetOptions().ArgumentSubsystems = new[] { "Controller" };
+        use(new Controller());
+      }
+      finally
+      {
+        DDServer.GetServer().Close();
+        DDServer.Shutdown();
+        MessageServer.Shutdown();
+        DefaultValueServer.Shutdown();
+        Options.Shutdown();
+      }
     }
 
     /// <summary>

@@ -116,30 +116,14 @@ namespace torneTec.TargetLink.RteCodeGenerator.Tests
               </DDObject></Runnable></DDObject>
             </SoftwareComponent>"));
       });
-      Options.Boot();
-      DefaultValueServer.Boot();
-      DDServer.Boot();
-      MessageServer.Boot();
-      try
+      ProgramRun.WithController(dataDictionary, controller =>
       {
-        Options.GetOptions().ArgumentDataDictionaryFilePath = dataDictionary;
-        Options.GetOptions().ArgumentSubsystems = new[] { "Controller" };
-        var controller = new Controller();
-
         Assert.True(controller.Prepare() && controller.TranslateDDIntoRteView());
 
         var rteViewRoot = (RteViewRoot)typeof(Controller).GetProperty("RteViewRoot", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(controller);
         Assert.Equal(new[] { "Display:Rte_Display_Gain", "Dashboard:Rte_Dashboard_Gain" },
           rteViewRoot.Ecu.SoftwareComponents.SelectMany(swc => swc.Ports.OfType<RteRequireCalprmPort>().Select(port => swc.Name + ":" + port.Element.RomSymbol)));
-      }
-      finally
-      {
-        DDServer.GetServer().Close();
-        DDServer.Shutdown();
-        MessageServer.Shutdown();
-        DefaultValueServer.Shutdown();
-        Options.Shutdown();
-      }
+      });
     }
 
     [Fact]
