@@ -130,8 +130,8 @@ namespace torneTec.TargetLink.RteCodeGenerator
 
         /// <summary>
         /// A handle already in the visited list adds nothing, which ends the walk when a type
-        /// refers back to itself in this call. The nested call to the public overload starts a new
-        /// visited list.
+        /// refers back to a type of the chain. The referenced type is walked with the same visited
+        /// list.
         /// </summary>
         private static uint[] GetWidths(this ApplicationDataType dsddApplicationDataType, List<uint> visitedApplicationDataTypeHandlesList)
         {
@@ -154,7 +154,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
             ApplicationDataType childType = dsddApplicationDataType.GetApplicationDataTypeRefTarget(out ddkError);
             if (ddkError == ResultValues.DDK_NO_ERROR && childType != null)
             {
-                widthList.AddRange(childType.GetWidths());
+                widthList.AddRange(childType.GetWidths(visitedApplicationDataTypeHandlesList));
             }
 
             return widthList.ToArray();
@@ -1384,6 +1384,10 @@ namespace torneTec.TargetLink.RteCodeGenerator
             ushort ddkError = 0;
             List<IncludedCodeFile> includedCodeFiles = new List<IncludedCodeFile>();
             DDObject files = dsddModule.GetIncludedFiles(out ddkError); 
+            if (ddkError != ResultValues.DDK_NO_ERROR || files == null)
+            {
+                return includedCodeFiles.ToArray();
+            }
             ChildObjectIterator<IncludedCodeFile> iterator = new ChildObjectIterator<IncludedCodeFile>(files);
             
             foreach (var file in iterator)
@@ -1697,7 +1701,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
             ushort ddkError = 0;
             Dictionary<uint, ExclusiveArea> list = new Dictionary<uint, ExclusiveArea>();
             ExclusiveArea valueTarget = dsddRunnable.GetCanEnterExclusiveAreaRefTarget(0, out ddkError);
-            if (ddkError == ResultValues.DDK_NO_ERROR || valueTarget != null)
+            if (ddkError == ResultValues.DDK_NO_ERROR && valueTarget != null)
             {
                 list.Add(valueTarget.Handle, valueTarget);
             }
@@ -1708,7 +1712,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
                 {
                     ExclusiveArea areaInstance = dsddRunnable.GetCanEnterExclusiveAreaRefTarget(index, out ddkError);
 
-                    if (ddkError == ResultValues.DDK_NO_ERROR || areaInstance != null)
+                    if (ddkError == ResultValues.DDK_NO_ERROR && areaInstance != null)
                     {
                         if (!list.ContainsKey(areaInstance.Handle))
                         {
@@ -1814,7 +1818,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
             ushort ddkError = 0;
             Dictionary<uint, ExclusiveArea> list = new Dictionary<uint, ExclusiveArea>();
             ExclusiveArea valueTarget = dsddRunnable.GetRunsInExclusiveAreaRefTarget(0, out ddkError);
-            if (ddkError == ResultValues.DDK_NO_ERROR || valueTarget != null)
+            if (ddkError == ResultValues.DDK_NO_ERROR && valueTarget != null)
             {
                 list.Add(valueTarget.Handle, valueTarget);
             }
@@ -1824,7 +1828,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
                 foreach (int index in indexes)
                 {
                     ExclusiveArea areaInstance = dsddRunnable.GetRunsInExclusiveAreaRefTarget(index, out ddkError);
-                    if (ddkError == ResultValues.DDK_NO_ERROR || areaInstance != null)
+                    if (ddkError == ResultValues.DDK_NO_ERROR && areaInstance != null)
                     {
                         if (!list.ContainsKey(areaInstance.Handle))
                         {
@@ -1924,7 +1928,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
             foreach (WaitPoint wpt in dsddRunnable.GetWaitPoints())
             {
                 RteEvent rteEvent = wpt.GetRteEvent();
-                if (dsddRteEvent != null && rteEvent.Handle == dsddRteEvent.Handle)
+                if (dsddRteEvent != null && rteEvent != null && rteEvent.Handle == dsddRteEvent.Handle)
                 {
                     return wpt;
                 }

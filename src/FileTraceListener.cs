@@ -138,7 +138,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
                 using (StreamWriter sw = new StreamWriter(traceFileName, true, Encoding.GetEncoding(1252)))
                     sw.WriteLine(DateTime.Now.ToLongTimeString() + "." + DateTime.Now.Millisecond.ToString("000") +
                                 " - " + Thread.CurrentThread.ManagedThreadId.ToString("0000") +
-                                " - " + message);
+                                " - " + category + " - " + message);
             }
             catch
             {

@@ -51,8 +51,8 @@ namespace torneTec.TargetLink.RteCodeGenerator.Tests
     }
 
     /// <summary>
-    /// Boots the servers as Program.Main does, hands a controller for the DD and the subsystem
-    /// Controller to the test, and shuts the servers down again.
+    /// Boots the servers as Program.Main does, hands a controller for the DD, the subsystem
+    /// Controller and a new output folder to the test, and shuts the servers down again.
     /// </summary>
     internal static void WithController(string dataDictionaryFilePath, Action<Controller> use)
     {
@@ -64,6 +64,7 @@ namespace torneTec.TargetLink.RteCodeGenerator.Tests
       {
         Options.GetOptions().ArgumentDataDictionaryFilePath = dataDictionaryFilePath;
         Options.GetOptions().ArgumentSubsystems = new[] { "Controller" };
+        Options.GetOptions().ArgumentTargetSourceDirectory = NewFolder();
         use(new Controller());
       }
       finally

@@ -120,10 +120,38 @@ namespace torneTec.TargetLink.RteCodeGenerator.Tests
       {
         Assert.True(controller.Prepare() && controller.TranslateDDIntoRteView());
 
-        var rteViewRoot = (RteViewRoot)typeof(Controller).GetProperty("RteViewRoot", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(controller);
         Assert.Equal(new[] { "Display:Rte_Display_Gain", "Dashboard:Rte_Dashboard_Gain" },
-          rteViewRoot.Ecu.SoftwareComponents.SelectMany(swc => swc.Ports.OfType<RteRequireCalprmPort>().Select(port => swc.Name + ":" + port.Element.RomSymbol)));
+          ViewOf(controller).Ecu.SoftwareComponents.SelectMany(swc => swc.Ports.OfType<RteRequireCalprmPort>().Select(port => swc.Name + ":" + port.Element.RomSymbol)));
       });
+    }
+
+    [Fact]
+    public void AnAsynchronousCallOfASynchronouslyCalledOperationKeepsItsServerAndAWaitPointWithoutEventIsSkipped()
+    {
+      string dataDictionary = ProgramRun.ExampleWith(root =>
+      {
+        root.Object(DataDictionaryXml.Display + "/Runnables/Update").Add(XElement.Parse(
+          @"<DDObject name='AsynchronousServerCallPoints'>
+              <AsynchronousServerCallPoint name='CallLater' ClientPortRef='/Subsystems/Controller/Autosar/SoftwareComponents/Display/SpeedClient'
+                OperationRef='/Pool/Autosar/Interfaces/SpeedService/Operations/GetSpeed'/>
+            </DDObject>"));
+        root.Object(DataDictionaryXml.Display + "/Runnables/OnGear").Add(XElement.Parse("<DDObject name='WaitPoints'><WaitPoint name='Wait'/></DDObject>"));
+        root.Object(DataDictionaryXml.Display + "/RteEvents").Add(XElement.Parse(
+          "<RteEvent name='OnSpeed' Kind='DataReceivedEvent' RunnableRef='/Subsystems/Controller/Autosar/SoftwareComponents/Display/Runnables/OnGear'/>"));
+      });
+      ProgramRun.WithController(dataDictionary, controller =>
+      {
+        Assert.True(controller.Prepare() && controller.TranslateDDIntoRteView());
+
+        RteSwc display = ViewOf(controller).Ecu.SoftwareComponents.Single(swc => swc.Name == "Display");
+        RteConnector connector = display.Runnables.SelectMany(runnable => runnable.Ports).OfType<RteRequireClientServerPort>().Distinct().Single().Connector;
+        Assert.Single(connector.Inputs);
+      });
+    }
+
+    private static RteViewRoot ViewOf(Controller controller)
+    {
+      return (RteViewRoot)typeof(Controller).GetProperty("RteViewRoot", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(controller);
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Globalization;
+using System.Text.RegularExpressions;
 using torneTec.TargetLink.DDAPI;
 using System.Diagnostics;
 using System;
@@ -34,8 +35,8 @@ namespace torneTec.TargetLink.RteCodeGenerator.Messages
 
         /// <summary>
         /// Turns the numbered %n markers into {n-1} format items, then formats the text. For
-        /// example, "%1 and %2" with two parameters becomes "{0} and {1}". Markers are replaced in
-        /// turn, so with ten or more parameters, replacing %1 would also hit the start of %10.
+        /// example, "%1 and %2" with two parameters becomes "{0} and {1}". A marker followed by a
+        /// digit is another marker, so %1 does not hit the start of %10.
         /// </summary>
         protected void Prepare()
         {
@@ -44,7 +45,7 @@ namespace torneTec.TargetLink.RteCodeGenerator.Messages
 
             foreach (string param in paramList)
             {
-                text = text.Replace("%" + (i + 1).ToString(CultureInfo.InvariantCulture), "{" + i.ToString(CultureInfo.InvariantCulture) + "}");
+                text = Regex.Replace(text, "%" + (i + 1).ToString(CultureInfo.InvariantCulture) + "(?![0-9])", "{" + i.ToString(CultureInfo.InvariantCulture) + "}");
                 i++;
             }
 

@@ -117,8 +117,7 @@ namespace torneTec.TargetLink.RteCodeGenerator.Messages
         rteCGOutput.MessageList = messageQueue.ToArray();
         rteCGOutput.RteFileList = rteFileQueue.ToArray();
 
-        // Overwrites the result file each time. A failure is only traced, so the caller gets no
-        // error.
+        // Overwrites the result file each time. A failure is traced and sets exit code 1.
         using (XmlTextWriter textWriter = new XmlTextWriter(Options.GetOptions().ArgumentMessageFilePath, System.Text.Encoding.UTF8))
         {
           textWriter.Formatting = System.Xml.Formatting.Indented;
@@ -131,6 +130,7 @@ namespace torneTec.TargetLink.RteCodeGenerator.Messages
       catch (Exception exc)
       {
         Diagnostic.Service.Trace(exc);
+        Environment.ExitCode = 1;
       }
     }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 using torneTec.SystemDesk.Components.RteView.RteViewEntities;
 using torneTec.SystemDesk.Components.TLView.Internal.TlViewToCCode;
@@ -279,10 +280,9 @@ namespace torneTec.TargetLink.RteCodeGenerator.Transformation
             parameterText = parameter.Value.ToString(); ;
           }
 
-          // Placeholders are numbered from 1, in parameter order. Because this is plain text
-          // replacement, "%1" also matches the start of "%10", so ten or more parameters would be
-          // replaced wrongly. Parameter types other than these two become "<unknown>".
-          messageText = messageText.Replace("%" + parameterIndex.ToString(), parameterText);
+          // Placeholders are numbered from 1, in parameter order; "%1" does not match the start of
+          // "%10". Parameter types other than these two become "<unknown>".
+          messageText = Regex.Replace(messageText, "%" + parameterIndex.ToString() + "(?![0-9])", match => parameterText);
           parameterIndex++;
         }
       }

@@ -692,13 +692,19 @@ namespace torneTec.TargetLink.RteCodeGenerator.Transformation
                 }
             }
 
-            // Unlike the synchronous overload, there is no check on existing inputs. Every call
-            // adds the provide port again, so a shared connector can receive the same or several
-            // provide ports repeatedly.
+            // As in the synchronous overload, the server side is attached only once: a shared
+            // connector that already has a provide port keeps it.
             rteConnector.AddOutput(rteRequireClientServerPort);
             Diagnostic.Service.Trace(6, "Output " + rteRequireClientServerPort.Name + " was added to connector");
-            rteConnector.AddInput(rteProvideClientServerPort);
-            Diagnostic.Service.Trace(6, "Input " + rteProvideClientServerPort.Name + " was added to connector");
+            if (rteConnector.Inputs.Count < 1)
+            {
+              rteConnector.AddInput(rteProvideClientServerPort);
+              Diagnostic.Service.Trace(6, "Input " + rteProvideClientServerPort.Name + " was added to connector");
+            }
+            else
+            {
+              Diagnostic.Service.Trace(6, "Input " + rteProvideClientServerPort.Name + " was NOT added to connector");
+            }
         }
 
         /// <summary>

@@ -249,7 +249,7 @@ namespace torneTec.TargetLink.RteCodeGenerator.Transformation
       /// <summary>
       /// Writes filename.h with extern declarations and filename.c with definitions of the
       /// collected frame variables. Returns the base file name, or an empty string when there are
-      /// no variables or writing throws.
+      /// no variables; a failed write is thrown on to the caller.
       /// </summary>
       internal string WriteRteFrameVariablesFiles(string path, string filename)
       {
@@ -329,7 +329,7 @@ namespace torneTec.TargetLink.RteCodeGenerator.Transformation
          }
          catch (Exception)
          {
-            return String.Empty;
+            throw;
          }
          return filename;
       }

@@ -1256,7 +1256,7 @@ namespace torneTec.TargetLink.RteCodeGenerator.Transformation
                 {
                     // Frame variables missing or failing to demand are skipped one by one. The
                     // rest of the accesses are still processed.
-                    Diagnostic.Service.Trace(Diagnostic.EventLevels.Error, "SharedCalPrmVariableAccess", dsddSharedCalPrmVariableAccess.Name);
+                    Diagnostic.Service.Trace(Diagnostic.EventLevels.Debug, "SharedCalPrmVariableAccess", dsddSharedCalPrmVariableAccess.Name);
                     Diagnostic.Service.SetActiveObject(dsddSharedCalPrmVariableAccess);
 
                     DDAPI.Variable dsddVariableRteFrame = dsddSharedCalPrmVariableAccess.GetRteFrameVariable();
