@@ -205,10 +205,10 @@ namespace torneTec.TargetLink.RteCodeGenerator
         internal static ClientPort GetClientPort(this AsynchronousServerCallPoint dsddAsynchronousServerCallPoint)
         {
             ushort ddkError = 0;
-            ClientPort sodVar_AsynchronousServerCallPoint = dsddAsynchronousServerCallPoint.GetClientPortRefTarget(out ddkError);
+            ClientPort sodVar_ClientPort = dsddAsynchronousServerCallPoint.GetClientPortRefTarget(out ddkError);
             if (ddkError == ResultValues.DDK_NO_ERROR)
             {
-                return sodVar_AsynchronousServerCallPoint;
+                return sodVar_ClientPort;
             }
             else
             {
@@ -335,10 +335,10 @@ namespace torneTec.TargetLink.RteCodeGenerator
         /// <summary>
         /// With deep set, the typedef's scaling is used when the element has none of its own.
         /// </summary>
-        internal static Scaling GetScaling(this CalPrmElement dsddVariable, bool deep)
+        internal static Scaling GetScaling(this CalPrmElement dsddCalPrmElement, bool deep)
         {
             ushort ddkError = 0;
-            Scaling valueTarget = dsddVariable.GetScalingTarget(out ddkError);
+            Scaling valueTarget = dsddCalPrmElement.GetScalingTarget(out ddkError);
             if (ddkError == ResultValues.DDK_NO_ERROR && valueTarget != null && valueTarget.Name != "VOID_SCALING")
             {
                 return valueTarget;
@@ -349,7 +349,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
                 return null;
             }
 
-            Typedef typedef = dsddVariable.GetTypedef();
+            Typedef typedef = dsddCalPrmElement.GetTypedef();
 
             if (typedef == null)
             {
@@ -990,14 +990,14 @@ namespace torneTec.TargetLink.RteCodeGenerator
         internal static FunctionInstance GetCallerInstance(this FunctionInstance dsddFunctionInstance, int index)
         {
             ushort ddkError = 0;
-            DDObject valueTarget = dsddFunctionInstance.GetCallers(out ddkError);
+            DDObject callers = dsddFunctionInstance.GetCallers(out ddkError);
             if (ddkError != ResultValues.DDK_NO_ERROR)
             {
                 return null;
             }
 
             string propertyName = string.Empty;
-            ddkError = valueTarget.GetPropertyName(out propertyName, index);
+            ddkError = callers.GetPropertyName(out propertyName, index);
             if (ddkError != ResultValues.DDK_NO_ERROR || string.IsNullOrEmpty(propertyName))
             {
                 return null;
@@ -1367,9 +1367,9 @@ namespace torneTec.TargetLink.RteCodeGenerator
             {
                 ChildObjectIterator<ModeElement> childIterators = new ChildObjectIterator<ModeElement>(modesProperty);
 
-                foreach (ModeElement modeDeclaration in childIterators)
+                foreach (ModeElement modeElement in childIterators)
                 {
-                    modeElementList.Add(modeDeclaration);
+                    modeElementList.Add(modeElement);
                 }
             }
             return modeElementList.ToArray();
@@ -1580,15 +1580,15 @@ namespace torneTec.TargetLink.RteCodeGenerator
         internal static EventReceiverComSpec[] GetEventReceiverComSpecs(this ReceiverPort dsddReceiverPort)
         {
             ushort ddkError = 0;
-            List<EventReceiverComSpec> dataReceiverComSpecList = new List<EventReceiverComSpec>();
-            List<UInt32> dataReceiverComSpecDDHandles = dsddReceiverPort.GetEventReceiverComSpec(out ddkError);
-            foreach (UInt32 handle in dataReceiverComSpecDDHandles)
+            List<EventReceiverComSpec> eventReceiverComSpecList = new List<EventReceiverComSpec>();
+            List<UInt32> eventReceiverComSpecDDHandles = dsddReceiverPort.GetEventReceiverComSpec(out ddkError);
+            foreach (UInt32 handle in eventReceiverComSpecDDHandles)
             {
                 EventReceiverComSpec eventSpec = new EventReceiverComSpec(handle);
-                dataReceiverComSpecList.Add(eventSpec);
+                eventReceiverComSpecList.Add(eventSpec);
             }
 
-            return dataReceiverComSpecList.ToArray();
+            return eventReceiverComSpecList.ToArray();
         }
 
         /// <summary>
@@ -1648,10 +1648,10 @@ namespace torneTec.TargetLink.RteCodeGenerator
         internal static Runnable GetRunnable(this RteEvent dsddRteEvent)
         {
             ushort ddkError = 0;
-            Runnable sod_RTE_EVENT = dsddRteEvent.GetRunnableRefTarget(ref ddkError);
+            Runnable sodVar_Runnable = dsddRteEvent.GetRunnableRefTarget(ref ddkError);
             if (ddkError == ResultValues.DDK_NO_ERROR)
             {
-                return sod_RTE_EVENT;
+                return sodVar_Runnable;
             }
             else
             {
@@ -1890,8 +1890,8 @@ namespace torneTec.TargetLink.RteCodeGenerator
 
             // The task name is the name of the parent of the caller instance, not the caller
             // property name.
-            FunctionInstance calledInstance = functionInstance.GetCallerInstanceRefTarget(taskComponentName, out ddkError);
-            if (ddkError != ResultValues.DDK_NO_ERROR || calledInstance == null || calledInstance.Parent == null)
+            FunctionInstance callerInstance = functionInstance.GetCallerInstanceRefTarget(taskComponentName, out ddkError);
+            if (ddkError != ResultValues.DDK_NO_ERROR || callerInstance == null || callerInstance.Parent == null)
             {
                 TaskNameMissingWarningMessage msg = new TaskNameMissingWarningMessage(dsddRunnable, dsddRunnable.NormalizedPath, "FunctionInstance.Callers[0].Instance");
                 msg.Submit();
@@ -1899,7 +1899,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
             }
             else
             {
-                return calledInstance.Parent.Name;
+                return callerInstance.Parent.Name;
             }
         }
 
@@ -2023,8 +2023,8 @@ namespace torneTec.TargetLink.RteCodeGenerator
         internal static EventSenderComSpec GetEventSenderComSpec(this SenderPort dsddSenderPort, DataElement dsddDataElement)
         {
             ushort ddkError = 0;
-            List<UInt32> eventReceiverComSpecDDHandles = dsddSenderPort.GetEventSenderComSpec(out ddkError);
-            foreach (UInt32 handle in eventReceiverComSpecDDHandles)
+            List<UInt32> eventSenderComSpecDDHandles = dsddSenderPort.GetEventSenderComSpec(out ddkError);
+            foreach (UInt32 handle in eventSenderComSpecDDHandles)
             {
                 EventSenderComSpec eventSpec = new EventSenderComSpec(handle);
                 DataElement dataElement = eventSpec.GetDataElement();
@@ -2166,15 +2166,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
 
         internal static FunctionInstance GetRteCallFunctionInstance(this AsynchronousServerCallPoint dsddAsynchronousServerCallPoint)
         {
-            ushort ddkError = 0;
-            if (ddkError == ResultValues.DDK_NO_ERROR)
-            {
-                return null;
-            }
-            else
-            {
-                return null;
-            }
+            return null;
         }
 
         /// <summary>
@@ -2208,13 +2200,13 @@ namespace torneTec.TargetLink.RteCodeGenerator
         {
             ushort ddkError = 0;
 
-            FunctionInstance rcmfi = dsddSynchronousServerCallPoint.GetRteCallMacroFunctionInstanceRefTarget(out ddkError);
+            FunctionInstance rteCallMacroFunctionInstance = dsddSynchronousServerCallPoint.GetRteCallMacroFunctionInstanceRefTarget(out ddkError);
             if (ddkError != ResultValues.DDK_NO_ERROR)
             {
                 return string.Empty;
             }
 
-            DDObject subFunctions = rcmfi.GetSubfunctions(out ddkError);
+            DDObject subFunctions = rteCallMacroFunctionInstance.GetSubfunctions(out ddkError);
             if (ddkError != ResultValues.DDK_NO_ERROR)
             {
                 return string.Empty;
@@ -2327,8 +2319,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
             ddkError = dsddTypedef.ReadRefPathFromDDK("AutosarArrayElementRef", out arrayRefPath, ResultValues.VARIANT_0);
             if (ddkError == ResultValues.DDK_NO_ERROR)
             {
-                Typedef autosarElement = new Typedef(arrayRefPath, out ddkError);
-                return autosarElement;
+                return new Typedef(arrayRefPath, out ddkError);
             }
             else
             {
@@ -2336,8 +2327,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
                 ddkError = dsddTypedef.ReadDDHandleFromDDK("AutosarArrayElementRef", out arrayRefID, ResultValues.VARIANT_0);
                 if (ddkError == ResultValues.DDK_NO_ERROR)
                 {
-                    Typedef autosarElement = new Typedef(arrayRefID);
-                    return autosarElement;
+                    return new Typedef(arrayRefID);
                 }
             }
 
@@ -2789,12 +2779,12 @@ namespace torneTec.TargetLink.RteCodeGenerator
                     new InternalErrorOccuredErrorMessage(dsddVariable, "IE0098", "Components can not be created, because " + ddkError.ToString() + " was raised").Submit();
                     return false;
                 }
-                foreach (ApplicationDataType childTypedef in children)
+                foreach (ApplicationDataType childDataType in children)
                 {
-                    Variable componentVariable = dsddVariable.AddComponent("Components", childTypedef.Name + nameSuffix, out ddkError, true);
+                    Variable componentVariable = dsddVariable.AddComponent("Components", childDataType.Name + nameSuffix, out ddkError, true);
                     if (ddkError == ResultValues.DDK_NO_ERROR && componentVariable != null)
                     {
-                        result = result && componentVariable.TransferStructure(childTypedef, nameSuffix);
+                        result = result && componentVariable.TransferStructure(childDataType, nameSuffix);
                     }
                     else
                     {
@@ -2825,13 +2815,13 @@ namespace torneTec.TargetLink.RteCodeGenerator
             {
                 return false;
             }
-            int newID = 0;
+            int childIndex = 0;
             foreach (Variable varChild in varChilds)
             {
                 // The short-circuit stops recursing after the first failure. Later children keep
                 // their old types.
-                result = result && varChild.TransferTypedefs(newChilds[newID]);
-                newID++;
+                result = result && varChild.TransferTypedefs(newChilds[childIndex]);
+                childIndex++;
             }
 
             return result;
@@ -2874,11 +2864,10 @@ namespace torneTec.TargetLink.RteCodeGenerator
         /// </summary>
         internal static bool GetLsbAndOffset(this Variable dsddVariable, out double lsb, out double offset)
         {
-            ushort ddkError = 0;
             lsb = 1;
             offset = 0;
             Scaling sOD_Scaling = dsddVariable.GetScaling(true);
-            if (ddkError != ResultValues.DDK_NO_ERROR || sOD_Scaling == null || sOD_Scaling.Name == "VOID_SCALING")
+            if (sOD_Scaling == null || sOD_Scaling.Name == "VOID_SCALING")
             {
                 Typedef typedefInst = dsddVariable.GetTypedef();
                 if (typedefInst == null)
@@ -2944,10 +2933,10 @@ namespace torneTec.TargetLink.RteCodeGenerator
         /// <summary>
         /// With deep set, the typedef's scaling is used when the argument has none of its own.
         /// </summary>
-        internal static Scaling GetScaling(this OperationArgument dsddVariable, bool deep)
+        internal static Scaling GetScaling(this OperationArgument dsddOperationArgument, bool deep)
         {
             ushort ddkError = 0;
-            Scaling valueTarget = dsddVariable.GetScalingTarget(out ddkError);
+            Scaling valueTarget = dsddOperationArgument.GetScalingTarget(out ddkError);
             if (ddkError == ResultValues.DDK_NO_ERROR && valueTarget != null && valueTarget.Name != "VOID_SCALING")
             {
                 return valueTarget;
@@ -2958,7 +2947,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
                 return null;
             }
 
-            Typedef typedef = dsddVariable.GetTypedef();
+            Typedef typedef = dsddOperationArgument.GetTypedef();
 
             if (typedef == null)
             {
@@ -2992,7 +2981,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
         {
             ushort ddkError = 0;
             double[] values = new double[0];
-            ddkError = dsddVariable.GetValue(out values, 0);
+            ddkError = dsddVariable.GetValue(out values, ResultValues.VARIANT_0);
             if (ddkError == ResultValues.DDK_NO_ERROR && values != null)
             {
                 return values;
@@ -3010,7 +2999,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
         {
             ushort ddkError = 0;
             double[,] values = new double[0,0];
-            ddkError = dsddVariable.GetValue(out values, 0);
+            ddkError = dsddVariable.GetValue(out values, ResultValues.VARIANT_0);
             if (ddkError == ResultValues.DDK_NO_ERROR && values != null)
             {
                 return values;
@@ -3028,7 +3017,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
         {
             ushort ddkError = 0;
             uint[] widths = new uint[0];
-            ddkError = dsddVariable.GetWidth(out widths, 0);
+            ddkError = dsddVariable.GetWidth(out widths, ResultValues.VARIANT_0);
             if (ddkError == ResultValues.DDK_NO_ERROR && widths != null)
             {
                 return widths;
