@@ -274,16 +274,16 @@ namespace torneTec.TargetLink.RteCodeGenerator.Transformation
                     string rteRequirePortPath = RteObjectDictionary.GetPackagePath(dsddReceiverPort);
 
                     // no runnable required: connectors are grouped by port path
-                    string vddRunnablePath = rteRequirePortPath;
+                    string vddPortPath = rteRequirePortPath;
 
                     Dictionary<string, Dictionary<string, RteConnector>> dictionaryRequiredPortConnectors;
                     // The outer key here is a port path, while read/write accesses use runnable
                     // paths. Both live in the same dictionary, so they only collide if a port path
                     // equals a runnable path.
-                    if (!this.dictionaryRteConnectors.TryGetValue(vddRunnablePath, out dictionaryRequiredPortConnectors))
+                    if (!this.dictionaryRteConnectors.TryGetValue(vddPortPath, out dictionaryRequiredPortConnectors))
                     {
                         dictionaryRequiredPortConnectors = new Dictionary<string, Dictionary<string, RteConnector>>();
-                        this.dictionaryRteConnectors.Add(vddRunnablePath, dictionaryRequiredPortConnectors);
+                        this.dictionaryRteConnectors.Add(vddPortPath, dictionaryRequiredPortConnectors);
                     }
 
                     Dictionary<string, RteConnector> dictionaryConnectors;
@@ -350,13 +350,13 @@ namespace torneTec.TargetLink.RteCodeGenerator.Transformation
                     string rteProvidePortPath = RteObjectDictionary.GetPackagePath(dsddSenderPort);
 
                     // no runnable required: connectors are grouped by port path
-                    string vddRunnablePath = rteProvidePortPath;
+                    string vddPortPath = rteProvidePortPath;
 
                     Dictionary<string, Dictionary<string, RteConnector>> dictionaryProvidedPortConnectors;
-                    if (!this.dictionaryRteConnectors.TryGetValue(vddRunnablePath, out dictionaryProvidedPortConnectors))
+                    if (!this.dictionaryRteConnectors.TryGetValue(vddPortPath, out dictionaryProvidedPortConnectors))
                     {
                         dictionaryProvidedPortConnectors = new Dictionary<string, Dictionary<string, RteConnector>>();
-                        this.dictionaryRteConnectors.Add(vddRunnablePath, dictionaryProvidedPortConnectors);
+                        this.dictionaryRteConnectors.Add(vddPortPath, dictionaryProvidedPortConnectors);
                     }
 
                     Dictionary<string, RteConnector> dictionaryConnectors;
@@ -507,13 +507,13 @@ namespace torneTec.TargetLink.RteCodeGenerator.Transformation
                     // Calibration connectors are grouped by port path rather than runnable path.
                     // All accesses to one element through one require port therefore share a
                     // connector and report true only once.
-                    string vddRunnablePath = rteRequiresPortPath;
+                    string vddPortPath = rteRequiresPortPath;
 
                     Dictionary<string, Dictionary<string, RteConnector>> dictionaryRequiredPortConnectors;
-                    if (!this.dictionaryRteConnectors.TryGetValue(vddRunnablePath, out dictionaryRequiredPortConnectors))
+                    if (!this.dictionaryRteConnectors.TryGetValue(vddPortPath, out dictionaryRequiredPortConnectors))
                     {
                         dictionaryRequiredPortConnectors = new Dictionary<string, Dictionary<string, RteConnector>>();
-                        this.dictionaryRteConnectors.Add(vddRunnablePath, dictionaryRequiredPortConnectors);
+                        this.dictionaryRteConnectors.Add(vddPortPath, dictionaryRequiredPortConnectors);
                     }
 
                     Dictionary<string, RteConnector> dictionaryConnectors;
@@ -579,34 +579,34 @@ namespace torneTec.TargetLink.RteCodeGenerator.Transformation
                     // RTE-Objects: SWC-port and SWC-connector
 
                     string operationPath = RteObjectDictionary.GetPackagePath(operation);
-                    string dsddCientPortPath = RteObjectDictionary.GetPackagePath(dsddClientPort);
-                    string vddRunnablePath = dsddCientPortPath;
+                    string dsddClientPortPath = RteObjectDictionary.GetPackagePath(dsddClientPort);
+                    string vddPortPath = dsddClientPortPath;
 
                     Dictionary<string, Dictionary<string, RteConnector>> dictionaryClientPortConnectors;
-                    if (!this.dictionaryRteConnectors.TryGetValue(vddRunnablePath, out dictionaryClientPortConnectors))
+                    if (!this.dictionaryRteConnectors.TryGetValue(vddPortPath, out dictionaryClientPortConnectors))
                     {
                         dictionaryClientPortConnectors = new Dictionary<string, Dictionary<string, RteConnector>>();
-                        this.dictionaryRteConnectors.Add(vddRunnablePath, dictionaryClientPortConnectors);
+                        this.dictionaryRteConnectors.Add(vddPortPath, dictionaryClientPortConnectors);
                     }
 
                     Dictionary<string, RteConnector> dictionaryConnectors;
-                    if (!dictionaryClientPortConnectors.TryGetValue(dsddCientPortPath, out dictionaryConnectors))
+                    if (!dictionaryClientPortConnectors.TryGetValue(dsddClientPortPath, out dictionaryConnectors))
                     {
                         dictionaryConnectors = new Dictionary<string, RteConnector>();
-                        dictionaryClientPortConnectors.Add(dsddCientPortPath, dictionaryConnectors);
+                        dictionaryClientPortConnectors.Add(dsddClientPortPath, dictionaryConnectors);
                     }
 
                     // Keyed by the operation path, so each operation on a port has its own
                     // connector.
                     if (dictionaryConnectors.TryGetValue(operationPath, out rteConnector))
                     {
-                        Diagnostic.Service.Trace(5, "_Connector was found for " + dsddCientPortPath + " & " + operationPath);
+                        Diagnostic.Service.Trace(5, "_Connector was found for " + dsddClientPortPath + " & " + operationPath);
                     }
                     else
                     {
                         rteConnector = new RteConnector();
                         dictionaryConnectors.Add(operationPath, rteConnector);
-                        Diagnostic.Service.Trace(5, "Connector was created for " + dsddCientPortPath + " & " + operationPath);
+                        Diagnostic.Service.Trace(5, "Connector was created for " + dsddClientPortPath + " & " + operationPath);
                     }
                 }
             }
@@ -662,32 +662,32 @@ namespace torneTec.TargetLink.RteCodeGenerator.Transformation
                     // RTE-Objects: SWC-port and SWC-connector
 
                     string operationPath = RteObjectDictionary.GetPackagePath(operation);
-                    string dsddCientPortPath = RteObjectDictionary.GetPackagePath(dsddClientPort);
-                    string vddRunnablePath = dsddCientPortPath;
+                    string dsddClientPortPath = RteObjectDictionary.GetPackagePath(dsddClientPort);
+                    string vddPortPath = dsddClientPortPath;
 
                     Dictionary<string, Dictionary<string, RteConnector>> dictionaryClientPortConnectors;
-                    if (!this.dictionaryRteConnectors.TryGetValue(vddRunnablePath, out dictionaryClientPortConnectors))
+                    if (!this.dictionaryRteConnectors.TryGetValue(vddPortPath, out dictionaryClientPortConnectors))
                     {
                         dictionaryClientPortConnectors = new Dictionary<string, Dictionary<string, RteConnector>>();
-                        this.dictionaryRteConnectors.Add(vddRunnablePath, dictionaryClientPortConnectors);
+                        this.dictionaryRteConnectors.Add(vddPortPath, dictionaryClientPortConnectors);
                     }
 
                     Dictionary<string, RteConnector> dictionaryConnectors;
-                    if (!dictionaryClientPortConnectors.TryGetValue(dsddCientPortPath, out dictionaryConnectors))
+                    if (!dictionaryClientPortConnectors.TryGetValue(dsddClientPortPath, out dictionaryConnectors))
                     {
                         dictionaryConnectors = new Dictionary<string, RteConnector>();
-                        dictionaryClientPortConnectors.Add(dsddCientPortPath, dictionaryConnectors);
+                        dictionaryClientPortConnectors.Add(dsddClientPortPath, dictionaryConnectors);
                     }
 
                     if (dictionaryConnectors.TryGetValue(operationPath, out rteConnector))
                     {
-                        Diagnostic.Service.Trace(5, "_Connector was found for " + dsddCientPortPath + " & " + operationPath);
+                        Diagnostic.Service.Trace(5, "_Connector was found for " + dsddClientPortPath + " & " + operationPath);
                     }
                     else
                     {
                         rteConnector = new RteConnector();
                         dictionaryConnectors.Add(operationPath, rteConnector);
-                        Diagnostic.Service.Trace(5, "Connector was created for " + dsddCientPortPath + " & " + operationPath);
+                        Diagnostic.Service.Trace(5, "Connector was created for " + dsddClientPortPath + " & " + operationPath);
                     }
                 }
             }

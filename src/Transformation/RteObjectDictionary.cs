@@ -47,7 +47,7 @@ namespace torneTec.TargetLink.RteCodeGenerator.Transformation
         /// </summary>
         internal IEnumerable<RteNamedObject> GetDemandedObjects<T>() where T : RteNamedObject
         {
-            return rteObjectDictionary.Values.Where(c => c.GetType() == typeof(T)).Select(c => c);
+            return rteObjectDictionary.Values.Where(c => c.GetType() == typeof(T));
         }
                 
         /// <summary>
@@ -180,8 +180,7 @@ namespace torneTec.TargetLink.RteCodeGenerator.Transformation
             }
             else
             {
-                Messages.InternalErrorOccuredErrorMessage iner = new InternalErrorOccuredErrorMessage(dsddObjectGroup, "IE025", "ExportPackageServer: Unkown strategy for building the package path.");
-                iner.Submit();
+                new InternalErrorOccuredErrorMessage(dsddObjectGroup, "IE025", "ExportPackageServer: Unkown strategy for building the package path.").Submit();
             }
 
             return "/" + packagePath.Trim('/');

@@ -154,16 +154,14 @@ namespace torneTec.TargetLink.RteCodeGenerator.Transformation
             double value = 0.0;
             if (0 == dsddScaling_GetLinearMinMax(ref value))
             {
-                RteView.RteLimit minMax = new RteView.RteLimit(RteView.RteLimitType.Linear, value);
-                return minMax;
+                return new RteView.RteLimit(RteView.RteLimitType.Linear, value);
             }
             return null;
         }
 
         RteView.RteLimit GetRteLimit(double value)
         {
-            RteView.RteLimit minMax = new RteView.RteLimit(RteView.RteLimitType.Linear, value);
-            return minMax;
+            return new RteView.RteLimit(RteView.RteLimitType.Linear, value);
         }
         
 
@@ -1645,10 +1643,10 @@ namespace torneTec.TargetLink.RteCodeGenerator.Transformation
                     rteModeDeclarationGroup.AddMode(dsddModeDeclaration.Name);
                 }
 
-                DDAPI.ModeDeclaration dsddModeDeclaration2 = dsddModeDeclarationGroup.GetInitialModeDeclaration();
-                if (dsddModeDeclaration2 != null)
+                DDAPI.ModeDeclaration dsddInitialModeDeclaration = dsddModeDeclarationGroup.GetInitialModeDeclaration();
+                if (dsddInitialModeDeclaration != null)
                 {
-                    rteModeDeclarationGroup.InitialMode = dsddModeDeclaration2.Name;
+                    rteModeDeclarationGroup.InitialMode = dsddInitialModeDeclaration.Name;
                 }
             }
             return true;
@@ -1661,10 +1659,10 @@ namespace torneTec.TargetLink.RteCodeGenerator.Transformation
                 rteModeDeclarationGroup.AddMode(dsddModeDeclaration.Name);
             }
 
-            DDAPI.ModeDeclaration dsddModeDeclaration2 = dsddModeDeclarationGroup.GetInitialModeDeclaration();
-            if (dsddModeDeclaration2 != null)
+            DDAPI.ModeDeclaration dsddInitialModeDeclaration = dsddModeDeclarationGroup.GetInitialModeDeclaration();
+            if (dsddInitialModeDeclaration != null)
             {
-                rteModeDeclarationGroup.InitialMode = dsddModeDeclaration2.Name;
+                rteModeDeclarationGroup.InitialMode = dsddInitialModeDeclaration.Name;
             }
             return true;
         }
@@ -1850,10 +1848,10 @@ namespace torneTec.TargetLink.RteCodeGenerator.Transformation
             }
 
             List<double> values = new List<double>();
-            double[,] conversionTable = dsddVariableRteFrame.GetValues2D();
+            double[,] valueTable = dsddVariableRteFrame.GetValues2D();
             // A foreach over a two-dimensional array visits it row by row. A 2 x 3 table therefore
             // comes out as [0,0], [0,1], [0,2], [1,0], [1,1], [1,2].
-            foreach (double value in conversionTable)
+            foreach (double value in valueTable)
             {
                 values.Add(value);
             }
@@ -1905,8 +1903,8 @@ namespace torneTec.TargetLink.RteCodeGenerator.Transformation
                 }
 
                 List<double> values = new List<double>();
-                double[,] conversionTable = dsddVariableRteFrame.GetValues2D();
-                foreach (double value in conversionTable)
+                double[,] valueTable = dsddVariableRteFrame.GetValues2D();
+                foreach (double value in valueTable)
                 {
                     values.Add(value);
                 }
