@@ -65,7 +65,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
         #region Properties
 
         /// <summary>
-        /// Implementation of IDispose
+        /// Implementation of IDisposable
         /// </summary>
         public void Dispose()
         {
@@ -151,10 +151,10 @@ namespace torneTec.TargetLink.RteCodeGenerator
             }
 
             // Always save to the loader directory  StartupPath instead of CurrentDirectory.
-            // When C OM object call this .Net exe application within TargetLink,
+            // When COM object call this .Net exe application within TargetLink,
             // the CWD is the Temp directory to contain proj_vhal.cpp & .h. While, 
             // RTEGenerator.EXE is in the TargetLink\bin dir and this RTE bin should
-            // be able to see something which C OM TargetLink is not seeing.
+            // be able to see something which COM TargetLink is not seeing.
             if (sdAssemblyName == DOTNETAPI16)
             {
                 // Example: executable "C:\TL\RteCodeGenerator\Bin\RteCodeGenerator.exe" gives

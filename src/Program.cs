@@ -445,14 +445,14 @@ namespace torneTec.TargetLink.RteCodeGenerator
     /// <summary>
     /// Opens the specified data dictionary.
     /// </summary>
-    /// <param name="dataDictionary">Data dictionary to open.</param>
+    /// <param name="dataDictionaryFilePath">Path of the data dictionary file to open.</param>
     /// <returns><code>true</code> if the data dictionary was opened. Otherwise <code>false</code>.</returns>
-    internal bool Open(string dataDictionary)
+    internal bool Open(string dataDictionaryFilePath)
     {
       this.dataDictionary = new DataDictionary(0);
       // A return value of 0 means the file opened. The file is upgraded to the current format
       // without asking the user.
-      if ((this.dataDictionary.Open(dataDictionary, UpgradeEnum.UpdateWithoutQuestion) == 0))
+      if ((this.dataDictionary.Open(dataDictionaryFilePath, UpgradeEnum.UpdateWithoutQuestion) == 0))
       {
         actualDictionary = this.dataDictionary.GetRootObject();
         return true;
@@ -560,7 +560,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
       string propertyListName,
       PropertyItemVisibilityEnum supportedVisibility)
     {
-      PropertyValueList debugPropertyList = null;
+      PropertyValueList propertyList = null;
 
       if (this.Pool == null)
         return false;
@@ -578,8 +578,8 @@ namespace torneTec.TargetLink.RteCodeGenerator
           DDObject configRoot = new DDObject();
           connectionResult = configRoot.ConnectToDDObject("/Autosar/Config");
           if (connectionResult == 0)
-            debugPropertyList = new PropertyValueList(propertyListName, configRoot.Handle, ref connectionResult, true);
-          if (debugPropertyList != null)
+            propertyList = new PropertyValueList(propertyListName, configRoot.Handle, ref connectionResult, true);
+          if (propertyList != null)
           {
             // Only non-public instance properties that carry PropertyItemAttribute take part.
             // Public properties are never synchronized.
@@ -612,7 +612,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
                 else if (propertyValue.GetType().IsEnum)
                   propValue = propertyValue.ToString();
 
-                debugPropertyList.AddProperty(propertyAttribute.PropertyName, propValue);
+                propertyList.AddProperty(propertyAttribute.PropertyName, propValue);
               }
             }
           }
@@ -624,7 +624,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
 
       // From here the list exists. Each stored value overwrites the current property, and any
       // entry missing from the list is added using the current value.
-      debugPropertyList = new PropertyValueList(propertyListRoot.Handle);
+      propertyList = new PropertyValueList(propertyListRoot.Handle);
 
       foreach (PropertyInfo propertyInfo in itemUnderSync.GetType().GetProperties(
         BindingFlags.NonPublic
@@ -636,7 +636,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
           PropertyItemAttribute propertyAttribute = propertyInfo.GetCustomAttributes(typeof(PropertyItemAttribute), false)[0] as PropertyItemAttribute;
 
           string propValue = string.Empty;
-          ushort result = debugPropertyList.GetProperty(propertyAttribute.PropertyName, ref propValue);
+          ushort result = propertyList.GetProperty(propertyAttribute.PropertyName, ref propValue);
           if (result == 0)
           {
             // Boolean: <0:false 1:true>
@@ -703,7 +703,7 @@ namespace torneTec.TargetLink.RteCodeGenerator
               else if (value.GetType().IsEnum)
                 propValue = value.ToString();
 
-              debugPropertyList.AddProperty(propertyAttribute.PropertyName, propValue);
+              propertyList.AddProperty(propertyAttribute.PropertyName, propValue);
             }
           }
         }

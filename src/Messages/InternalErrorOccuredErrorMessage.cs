@@ -562,12 +562,12 @@ namespace torneTec.TargetLink.RteCodeGenerator.Messages
         /// Message 7477. The value 0 to 63 is only stated in the text; this class does not check
         /// the value itself.
         /// </summary>
-        internal OperationArgumentApplicationErrorInvalidErrorMessage(string operationName, string errorCode)
+        internal OperationArgumentApplicationErrorInvalidErrorMessage(string applicationErrorName, string errorCode)
             : base(Severity.Error)
         {
             this.MessageCode = 7477;
             this.MessageText = "Application error '%1' has an invalid value '%2' in the ErrorCode property. The value must be between 0 and 63.";
-            this.AddParameter(operationName);
+            this.AddParameter(applicationErrorName);
             this.AddParameter(errorCode);
 
             this.Prepare();
@@ -576,12 +576,12 @@ namespace torneTec.TargetLink.RteCodeGenerator.Messages
         /// <summary>
         /// Variant of message 7477 that is tied to a dictionary object.
         /// </summary>
-        internal OperationArgumentApplicationErrorInvalidErrorMessage(DDObject dsddObject, string operationName, string errorCode)
+        internal OperationArgumentApplicationErrorInvalidErrorMessage(DDObject dsddObject, string applicationErrorName, string errorCode)
             : base(Severity.Error, dsddObject)
         {
             this.MessageCode = 7477;
             this.MessageText = "Application error '%1' has an invalid value '%2' in the ErrorCode property. The value must be between 0 and 63.";
-            this.AddParameter(operationName);
+            this.AddParameter(applicationErrorName);
             this.AddParameter(errorCode);
 
             this.Prepare();

@@ -88,8 +88,7 @@ namespace torneTec.TargetLink.RteCodeGenerator.Messages
         }
       }
 
-      // The cast throws unless the message is actually a Message.
-      messageQueue.Enqueue((Message)msg);
+      messageQueue.Enqueue(msg);
     }
 
     internal void AddFile(string fileName, string filePath, bool isAdditionalFile)

@@ -182,8 +182,6 @@ namespace torneTec.TargetLink.RteCodeGenerator.Messages
                 case 1466: return "Found different timeout values for wait point %1. Two timeout values have to be specified for mode switch acknowledgment events, one for the acknowledgment request (ComSpec of the mode declaration group)  and one for the WaitPoint. If different timeout values are specified the configuration will be rejected by the RTE generator.";
                 case 1467: return "The data element %1 is referenced by more than one data send completed events. One of the events activates a runnable and another wakes up a wait point. This is not allowed.";
                 case 1468: return "Invalidation for the data element %1 is enabled, but an invalid value has not been specified on the data type %2.";
-                // "%[length].[layout]" and "%g" are literal text describing a display format. They
-                // are not numbered placeholders.
                 case 1469: return "A timeout callback notification of COM signal %1 is needed but has not been specified.";
                 case 1470: return "Invalid COM configuration. A timeout callback notification of COM signal %1 is needed to generate RTE code, but has not been specified in the COM configuration.";
                 case 1471: return "Creating data type %1 failed due to an internal error.";
@@ -199,6 +197,8 @@ namespace torneTec.TargetLink.RteCodeGenerator.Messages
                 case 1481: return "The implementation mechanism 'NON_PREEMPTIVE_TASK' has been specified for exclusive area %1 but runnable %2 has not been mapped to a task. This is not allowed.";
                 case 1482: return "Limitation: Calibration method 'single pointered' and 'double pointered' currently not supported.";
                 case 1483: return "Found invalid scaling of the data type %1. Floating point data types with scaling not supported.";
+                // "%[length].[layout]" and "%g" are literal text describing a display format. They
+                // are not numbered placeholders.
                 case 1484: return "The 'display format' property of scaling %1 is not compliant with the ASAP2 specification %[length].[layout]. The display format was replaced by '%g' for the ASAP2 file export.";
 				case 1485: return "Found different runnable symbol names of the multiply instantiated components %1 and %2. This is not allowed.";
 				case 1486: return "Runnable %1 uses at least one implicit data access, but the execution context of the runnable could not be determined. Make sure that the runnable will be called directly or indirectly from a task.";
